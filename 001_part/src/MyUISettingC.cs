@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class MyUISettingC
+{
+	public static UIFont font;
+}
