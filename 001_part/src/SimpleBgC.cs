@@ -54,7 +54,7 @@ using UnityEngine;
 		{
 			this.texture.mainTexture = lpc.texture;
 			this.texture.transform.localScale = Vector3.one;
-			if (this.w == 1 || this.h == 1)
+			if ((this.w == 1 || this.h == 1) && !this.resetBgSize)
 			{
 				this.texture.SetDimensions(lpc.texture.width, lpc.texture.height);
 			}
