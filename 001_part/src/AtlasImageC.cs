@@ -90,6 +90,10 @@ using UnityEngine;
 
 		private void onImgLoaded(LoadParamC lpc)
 		{
+			if (this.isDispose)
+			{
+				return;
+			}
 			this.buildWidget();
 			this.widget.atlas = lpc.uiatlas;
 			this.widget.spriteName = this.spiteName;
@@ -117,8 +121,9 @@ using UnityEngine;
 			this.mainContent.transform.localScale = Vector3.one * (state ? 1.1f : 1f);
 		}
 
-		public void setDepth(int d)
+		public override void setDepth(int d)
 		{
+			base.setDepth(d);
 			this._depth = d;
 			if (this.widget != null)
 			{

@@ -27,8 +27,9 @@ using UnityEngine;
 			this.txt.text = str;
 		}
 
-		public void setDepth(int d)
+		public override void setDepth(int d)
 		{
+			base.setDepth(d);
 			this.aic.setDepth(d);
 			this.txt.depth = d + 1;
 		}

@@ -20,8 +20,9 @@ using UnityEngine;
 			}
 		}
 
-		public void setDepth(int d)
+		public override void setDepth(int d)
 		{
+			base.setDepth(d);
 			this.texture.depth = d;
 		}
 
@@ -52,6 +53,10 @@ using UnityEngine;
 
 		private void onImgLoaded(LoadParamC lpc)
 		{
+			if (this.isDispose)
+			{
+				return;
+			}
 			this.texture.mainTexture = lpc.texture;
 			this.texture.transform.localScale = Vector3.one;
 			if ((this.w == 1 || this.h == 1) && !this.resetBgSize)
