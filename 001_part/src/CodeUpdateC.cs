@@ -44,6 +44,7 @@ using UnityEngine.Networking;
 			{
 				ServerConfigC.SdkConfig = www.downloadHandler.text;
 			}
+			www.Dispose();
 			sign = SDKPlatformC.Init();
 			if (string.IsNullOrEmpty(sign))
 			{
@@ -73,6 +74,7 @@ using UnityEngine.Networking;
 					GetResPath(checkStr);
 				}
 			}
+			www.Dispose();
 			Next();
 		}
 

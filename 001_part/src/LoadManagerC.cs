@@ -75,6 +75,7 @@ public class LoadManagerC
 				{
 					lsc.error(lsc);
 				}
+				lsc.www.Dispose();
 				continue;
 			}
 			LoadParamC lpc = new LoadParamC();
@@ -100,11 +101,13 @@ public class LoadManagerC
 				break;
 			}
 			lsc.complete(lpc);
+			lsc.www.Dispose();
 		}
 	}
 
 	public void disposeAll()
 	{
+		this.list.ForEach(l => l.www.Dispose());
 		this.list.Clear();
 	}
 }

@@ -376,6 +376,12 @@ namespace UnityEngine.Networking
 			return this.operation;
 		}
 
+		// The engine frees the request's native handler; here its data goes.
+		public void Dispose()
+		{
+			this.downloadHandler = null;
+		}
+
 		private async Task read()
 		{
 			try
