@@ -124,7 +124,6 @@ using UnityEngine;
 		public override void setDepth(int d)
 		{
 			base.setDepth(d);
-			this._depth = d;
 			if (this.widget != null)
 			{
 				this.widget.depth = d;
@@ -148,6 +147,4 @@ using UnityEngine;
 		private string atlas;
 
 		private string spiteName;
-
-		private int _depth;
 	}

@@ -96,14 +96,14 @@ using UnityEngine;
 
 		public virtual void setDepth(int value)
 		{
-			this.f = value;
+			this._depth = value;
 		}
 
 		public virtual int depth
 		{
 			get
 			{
-				return this.f;
+				return this._depth;
 			}
 			set
 			{
@@ -115,7 +115,7 @@ using UnityEngine;
 
 		protected GameObject _parent;
 
-		protected int f;
+		protected int _depth;
 
 		protected float _posX;
 
