@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -28,10 +27,6 @@ using UnityEngine.Networking;
 		private long localDllVersion;
 
 		private long webDllVersion;
-
-		public CodeUpdateC()
-		{
-		}
 
 		private IEnumerator Start()
 		{
@@ -61,7 +56,7 @@ using UnityEngine.Networking;
 				SceneData.center_server = urlconfig.Center_server;
 				SceneData.cdn_server = urlconfig.Cdn_server;
 			}
-			string resPath = UrlManagerC.GetServerFilePath("/res_path.txt") + UrlManagerC.getNowTime();
+			string resPath = UrlManagerC.GetServerFilePath(RES_PATH) + UrlManagerC.getNowTime();
 			www = UnityWebRequest.Get(resPath);
 			www.timeout = 20;
 			yield return www.SendWebRequest();
@@ -108,7 +103,7 @@ using UnityEngine.Networking;
 					if ((arr_len == 2 || arr_len == 3) && (checkStr == resArry[0] && resArry[1] != "0") && ((resArry.Length == 2) ? string.IsNullOrEmpty(UrlManagerC.serverRootPath) : (resArry[2] == SDKPlatformC.version)))
 					{
 						UrlManagerC.serverRootPath = "/" + resArry[1];
-						UnityEngine.Debug.Log("UrlManagerC.serverRootPath = " + UrlManagerC.serverRootPath);
+						Debug.Log("UrlManagerC.serverRootPath = " + UrlManagerC.serverRootPath);
 					}
 				}
 			}
@@ -175,7 +170,7 @@ using UnityEngine.Networking;
 		{
 			if (SceneData.isMiniPackage)
 			{
-				this.loadDllType = 3;
+				this.loadDllType = WEB_DLL;
 			}
 			else
 			{
@@ -183,32 +178,32 @@ using UnityEngine.Networking;
 				this.inlayDllVersion = long.Parse(dataDic["dll"].ToString());
 				if (this.webDllVersion > this.localDllVersion && this.webDllVersion > this.inlayDllVersion)
 				{
-					this.loadDllType = 3;
+					this.loadDllType = WEB_DLL;
 				}
 				else if (this.localDllVersion > this.inlayDllVersion)
 				{
-					this.loadDllType = 2;
+					this.loadDllType = LOCAL_DLL;
 				}
 				else
 				{
-					this.loadDllType = 1;
+					this.loadDllType = INLAY_DLL;
 				}
 			}
 			WinParamC wpc = new WinParamC("LoadingScreenWindowC", 1, LoadingScreenDataC.getData(100, 40, LangDefineC.getValue(913)));
 			WindowManangerC.getInstance().onWinShowHide(wpc);
-			UnityEngine.Debug.Log("type:" + this.loadDllType);
+			Debug.Log("type:" + this.loadDllType);
 			LoadManagerC.getInstance().load(this.getLoadProtoDllPath(this.loadDllType), 6, new completeDelegateC(onProtobufLoaded), new errorDelegateC(onProtobufError));
 		}
 
 		private void onProtobufError(LoadStructC lsc)
 		{
-			if (this.loadDllType == 3)
+			if (this.loadDllType == WEB_DLL)
 			{
 				showErrTip(906, lsc.www.url, lsc.www.error);
 			}
 			else
 			{
-				this.loadDllType = 3;
+				this.loadDllType = WEB_DLL;
 				LoadManagerC.getInstance().load(this.getLoadProtoDllPath(this.loadDllType), 6, new completeDelegateC(onProtobufLoaded), new errorDelegateC(onProtobufError));
 			}
 		}
@@ -216,7 +211,7 @@ using UnityEngine.Networking;
 		private void onProtobufLoaded(LoadParamC lpc)
 		{
 			Assembly.Load(lpc.bytes);
-			if (this.loadDllType == 3 && !SceneData.isMiniPackage)
+			if (this.loadDllType == WEB_DLL && !SceneData.isMiniPackage)
 			{
 				this.writeToLocal(UpdatePathDefineC.localSaveProtoFile, lpc.www.downloadHandler.data);
 			}
@@ -227,13 +222,13 @@ using UnityEngine.Networking;
 
 		private void onWorkError(LoadStructC lsc)
 		{
-			if (this.loadDllType == 3)
+			if (this.loadDllType == WEB_DLL)
 			{
 				showErrTip(907, lsc.www.url, lsc.www.error);
 			}
 			else
 			{
-				this.loadDllType = 3;
+				this.loadDllType = WEB_DLL;
 				LoadManagerC.getInstance().load(this.getLoadWorkDllPath(this.loadDllType), 6, new completeDelegateC(onWorkLoaded), new errorDelegateC(onWorkError));
 			}
 		}
@@ -241,7 +236,7 @@ using UnityEngine.Networking;
 		private void onWorkLoaded(LoadParamC lpc)
 		{
 			Assembly workAssembly = Assembly.Load(lpc.bytes);
-			if (this.loadDllType == 3 && !SceneData.isMiniPackage)
+			if (this.loadDllType == WEB_DLL && !SceneData.isMiniPackage)
 			{
 				this.writeToLocal(UpdatePathDefineC.localSaveWorkFile, lpc.www.downloadHandler.data);
 				string txt = this.webDllVersion.ToString("0");
@@ -283,11 +278,11 @@ using UnityEngine.Networking;
 		{
 			switch (type)
 			{
-			case 1:
+			case INLAY_DLL:
 				return UpdatePathDefineC.inlayProtoFile;
-			case 2:
+			case LOCAL_DLL:
 				return UpdatePathDefineC.localProtoFile;
-			case 3:
+			case WEB_DLL:
 				return UpdatePathDefineC.webProtoFile;
 			default:
 				return "";
@@ -298,11 +293,11 @@ using UnityEngine.Networking;
 		{
 			switch (type)
 			{
-			case 1:
+			case INLAY_DLL:
 				return UpdatePathDefineC.inlayWorkFile;
-			case 2:
+			case LOCAL_DLL:
 				return UpdatePathDefineC.localWorkFile;
-			case 3:
+			case WEB_DLL:
 				return UpdatePathDefineC.webWorkFile;
 			default:
 				return "";
