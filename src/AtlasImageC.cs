@@ -70,7 +70,7 @@ using UnityEngine;
 				this.listener = UIEventListener.Get(this.widget.gameObject);
 				this.listener.onPress = new UIEventListener.BoolDelegate(this.onPress);
 				this.box = this.widget.gameObject.AddComponent<BoxCollider>();
-				this.box.size = new Vector3((float)this.widget.width, (float)this.widget.height, 0f);
+				this.box.size = new Vector3(this.widget.width, this.widget.height, 0f);
 				this.widget.autoResizeBoxCollider = true;
 			}
 			else

@@ -1,9 +1,5 @@
 	public class LoadingScreenDataC
 	{
-		public LoadingScreenDataC()
-		{
-		}
-
 		public static LoadingScreenDataC getData(int maxValue, int curValue, string str = null)
 		{
 			if (LoadingScreenDataC._data == null)

@@ -4,10 +4,6 @@ using UnityEngine;
 
 	public class LoadingScreenWindowC : WindowC
 	{
-		public LoadingScreenWindowC()
-		{
-		}
-
 		protected override void buildShowItem()
 		{
 			base.buildShowItem();
@@ -20,28 +16,28 @@ using UnityEngine;
 			this.sbg.resetBgSize = true;
 			this.sbg.pivot = UIWidget.Pivot.Top;
 			this.sbg.setUrl("loading/login_bg.jpg");
-			this.sbg.setLocation(0f, (float)(-(float)offY));
+			this.sbg.setLocation(0f, -offY);
 			this.barBg = UICreateC.createAtlasImage(this.content, "autoUpdate", "login_progress_001_b", 0, 0, 1, 1, 0f);
 			this.barBg.setDepth(2);
 			this.barBg.setSize(w, 21);
-			this.barBg.setLocation(0f, (float)(offY + 10));
+			this.barBg.setLocation(0f, offY + 10);
 			this.barSp = UICreateC.createAtlasImage(this.content, "autoUpdate", "login_progress_001_f", 0, 0, 1, 1, 0f);
 			this.barSp.setDepth(3);
 			this.barSp.setSize(w, 17);
-			this.barSp.setLocation(0f, (float)(offY + 12));
+			this.barSp.setLocation(0f, offY + 12);
 			this.barSp.setPivot(UIWidget.Pivot.Left);
 			this.proTxt = UICreateC.createLabel(this.content, "proTxt", 0, 0, WindowManangerC.V_width, 18, 18);
 			this.proTxt.pivot = UIWidget.Pivot.Center;
 			this.proTxt.effectStyle = UILabel.Effect.Outline;
 			this.proTxt.effectColor = Color.black;
-			this.proTxt.transform.localPosition = new Vector3(0f, (float)(offY + 10), 0f);
+			this.proTxt.transform.localPosition = new Vector3(0f, offY + 10, 0f);
 			this.proTxt.depth = 7;
 			this.setProValue(2, 100, "{1}%");
 		}
 
 		private void onCloseClick(GameObject go)
 		{
-			UnityEngine.Debug.Log("onCloseClick");
+			Debug.Log("onCloseClick");
 		}
 
 		public void setProValue(int val, int maxVal, string txt)
@@ -68,10 +64,10 @@ using UnityEngine;
 		public override void onScreenResize()
 		{
 			int offY = -WindowManangerC.V_height / 2;
-			this.sbg.setLocation(0f, (float)(-(float)offY));
-			this.barBg.setLocation(0f, (float)(offY + 10));
-			this.barSp.setLocation(0f, (float)(offY + 12));
-			this.proTxt.transform.localPosition = new Vector3(0f, (float)(offY + 10), 0f);
+			this.sbg.setLocation(0f, -offY);
+			this.barBg.setLocation(0f, offY + 10);
+			this.barSp.setLocation(0f, offY + 12);
+			this.proTxt.transform.localPosition = new Vector3(0f, offY + 10, 0f);
 		}
 
 		private SimpleBgC sbg;

@@ -66,7 +66,7 @@ using UnityEngine;
 			else if (this.resetBgSize)
 			{
 				this.h = WindowManangerC.bgHeight;
-				this.w = (int)((float)this.h * ((float)lpc.texture.width * 1f / (float)lpc.texture.height));
+				this.w = (int)(this.h * (lpc.texture.width * 1f / lpc.texture.height));
 				this.texture.SetDimensions(this.w, this.h);
 			}
 			else

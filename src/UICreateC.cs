@@ -13,7 +13,7 @@ public class UICreateC
 	{
 		AtlasImageC aic = new AtlasImageC(parent);
 		aic.setSize(w, h);
-		aic.setLocation((float)x, (float)y, z);
+		aic.setLocation(x, y, z);
 		aic.setAltas(atlas, sprite);
 		return aic;
 	}
@@ -26,7 +26,7 @@ public class UICreateC
 		label.bitmapFont = MyUISettingC.font;
 		label.fontSize = fontSize;
 		label.SetDimensions(w, h);
-		go.transform.localPosition = new Vector3((float)x, (float)y, 0f);
+		go.transform.localPosition = new Vector3(x, y, 0f);
 		return label;
 	}
 
@@ -34,7 +34,7 @@ public class UICreateC
 	{
 		SimpleBgC sbg = new SimpleBgC(parent);
 		sbg.setSize(w, h);
-		sbg.setLocation((float)x, (float)y, z);
+		sbg.setLocation(x, y, z);
 		if (url != null)
 		{
 			sbg.setUrl(url);
