@@ -87,18 +87,12 @@ using UnityEngine.Networking;
 
 		private void GetResPath(string checkStr)
 		{
-			string[] resPathArray = this.resPathData.Split(new char[]
-			{
-				'\n'
-			});
+			string[] resPathArray = this.resPathData.Split('\n');
 			for (int i = 0; i < resPathArray.Length; i++)
 			{
 				if (resPathArray[i] != null)
 				{
-					string[] resArry = resPathArray[i].Split(new char[]
-					{
-						','
-					});
+					string[] resArry = resPathArray[i].Split(',');
 					int arr_len = resArry.Length;
 					if ((arr_len == 2 || arr_len == 3) && (checkStr == resArry[0] && resArry[1] != "0") && ((resArry.Length == 2) ? string.IsNullOrEmpty(UrlManagerC.serverRootPath) : (resArry[2] == SDKPlatformC.version)))
 					{
